@@ -57,6 +57,7 @@ public class JobTests
         int ads = AdMob_Manager.Instance.m_Interstitials;
         Load("Loading");
         Load("Loading");
+        Load("Loading");
         Play("wait 0.02");
         Assert.Equal((ads + 1, "Gameplay"), (AdMob_Manager.Instance.m_Interstitials, SceneManager.s_Loaded));
     }
@@ -168,10 +169,10 @@ public class JobTests
         Play("drag 10 0");
         Assert.True(Shown("AimPointer") && Shown("Aim"));
         Play("click Aim");
-        Play("click Aim");
         Assert.True(Shown("RadarPointer") && !Shown("Fire"));
         Play("drag 10 0");
         Assert.True(Shown("FirePointer") && Shown("Fire"));
+        Play("click Aim");
         Play("click Fire");
         Assert.False(Shown("Tutorial"));
     }
