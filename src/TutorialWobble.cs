@@ -4,7 +4,7 @@ public class TutorialWobble : MonoBehaviour
 {
     [SerializeField] private Vector3 m_MoveDirection;
     [SerializeField] private float m_MoveSpeed, m_WobbleSpeed;
-    private float m_TimeInterval;
+    private float m_LastFlipTime;
 
     private bool m_Right = true;
 
@@ -14,10 +14,10 @@ public class TutorialWobble : MonoBehaviour
         transform.Translate(m_MoveDirection * speed * Time.deltaTime);
         // m_WobbleSpeed is the seconds between direction flips, so a larger value gives a slower,
         // wider wobble.
-        if (Time.time - m_TimeInterval > m_WobbleSpeed)
+        if (Time.time - m_LastFlipTime > m_WobbleSpeed)
         {
             m_Right = !m_Right;
-            m_TimeInterval = Time.time;
+            m_LastFlipTime = Time.time;
         }
     }
 }
