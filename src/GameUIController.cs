@@ -68,8 +68,7 @@ public class GameUIController : MonoBehaviour
     {
         // Aim reports whether the player is now aiming, so the scope follows the player's state
         // instead of flipping on its own.
-        bool aiming = ServiceLocator.s_Player.Aim();
-        ToggleScope(aiming);
+        ToggleScope(ServiceLocator.s_Player.Aim());
     }
 
     public void OnFireClick()
@@ -145,8 +144,7 @@ public class GameUIController : MonoBehaviour
     {
         AdMob_Manager.Instance.ShowBanner();
         // Level 3 logs the screen "Level3Fail".
-        string label = "Level" + SceneController.s_CurrentLevel.ToString() + "Fail";
-        GoogleAnalytics.Instance.LogScreen(label);
+        GoogleAnalytics.Instance.LogScreen("Level" + SceneController.s_CurrentLevel.ToString() + "Fail");
         m_LooseScreen.SetActive(true);
     }
 
